@@ -19,12 +19,14 @@ public class gameOverShow : MonoBehaviour {
 	
 	private void setScore(){
 		getScores();
-		// Only one slot is written and lower entries are not shifted, so a new best replaces the
-		// old best outright.
+		// The score takes the first slot it reaches, and the slots below it shift down one.
 		if(backgroundMove.score >= score[0]){
+			PlayerPrefs.SetInt("score2",score[1]);
+			PlayerPrefs.SetInt("score1",score[0]);
 			score[0] = backgroundMove.score;
 			PlayerPrefs.SetInt("score0",score[0]);
 		}else if(backgroundMove.score >= score[1]){
+			PlayerPrefs.SetInt("score2",score[1]);
 			score[1] = backgroundMove.score;
 			PlayerPrefs.SetInt("score1",score[1]);
 		}else if(backgroundMove.score >= score[2]){
