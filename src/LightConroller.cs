@@ -11,12 +11,14 @@ public class LightConroller : MonoBehaviour
 	{
 		GameEventManager.GamePause += Light_GP;
 		GameEventManager.GameStart += Light_GS;
+		GameEventManager.GameOver += Light_GO;
 	}
 	
 	void OnDisable()
 	{
 		GameEventManager.GamePause -= Light_GP;
 		GameEventManager.GameStart -= Light_GS;
+		GameEventManager.GameOver -= Light_GO;
 	}
 
 	// Use this for initialization
