@@ -64,6 +64,7 @@ public class KEventController : MonoBehaviour
 		if(col.transform.name != "Limit_Bar_L" && col.transform.name != "Limit_Bar_R")
 		{
 			Sg.Instance.Play_Hit3(AS_Crack);
+			Bt_GameEventManager.TriggerGameOver();
 
 			Sweat.gameObject.SetActive(false);
 			this.transform.collider.enabled = false;
