@@ -93,12 +93,12 @@ public static class Scenes
 		GameObject human = Obj ("human", block);
 		Anim (human, "die", 0.5f);
 		human.AddComponent<autoDelete> ();
-		Col (human, 0.5f);
-		GameObject apple = Obj ("apple", block, 0f, 1f);
+		Col (human, 0.6f);
+		GameObject apple = Obj ("apple", block, 0f, 1.2f);
 		Sprite (apple, "apple");
 		apple.AddComponent<CapsuleCollider> ().radius = 0.25f;
-		GameObject ground = Obj ("ground", block, 0f, -3f);
-		Col (ground, 2.3f);
+		GameObject ground = Obj ("ground", block, 0f, -2.2f);
+		Col (ground, 1.2f);
 		apple.AddComponent<appleCheck> ().groundUtil = ground;
 		GameObject stone = Obj ("stone", prefabs);
 		stone.AddComponent<autoDelete> ();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,9 +34,10 @@ public abstract class Play : IDisposable
 			Runner.Execute (command);
 	}
 
+	// The active object of that name or path, else an inactive one.
 	protected static GameObject Obj (string nameOrPath)
 	{
-		return Engine.Find (nameOrPath);
+		return Engine.Find (nameOrPath) ?? Engine.Objects.FirstOrDefault (o => o.name == nameOrPath || Engine.PathOf (o) == nameOrPath);
 	}
 
 	protected static T Get<T> (string nameOrPath) where T : Component
