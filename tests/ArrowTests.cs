@@ -8,11 +8,14 @@ public class ArrowTests : Play
 
 	static AudioSource Music { get { return Get<AudioSource> ("music"); } }
 
+	static bool holding;
+
 	// Start, the tap that fires the shooter, its clip (30 frames) and the intro (36 frames).
 	static void StartRound ()
 	{
 		Runner.Start ("arrow", false);
 		Run ("send startButton OnClick", "send tap OnMouseUp", "frames 70");
+		holding = false;
 	}
 
 	// Plays like a player: holds while the arrow, ten frames on, would be below the target and lets
@@ -20,7 +23,6 @@ public class ArrowTests : Play
 	// none; NaN leaves the arrow alone.
 	static void Steer (float offset, int frames = 600)
 	{
-		bool holding = false;
 		for (int i = 0; i < frames && backgroundMove.isGaming; i++) {
 			GameObject block = Obj ("block(Clone)");
 			bool below = Arrow.position.y + 10 * touchController.vY < (block == null ? 0.5f : block.transform.position.y + offset);
@@ -146,9 +148,16 @@ public class ArrowTests : Play
 	public void AnAppleHitScoresAndExplodes ()
 	{
 		StartRound ();
-		Steer (1.3f, 200);
+		for (int i = 0; i < 200 && backgroundMove.score == 0; i++)
+			Steer (1.3f, 1);
+		Transform apple = Obj ("block(Clone)").transform.FindChild ("apple");
 		Assert.Equal (1, backgroundMove.score);
 		Assert.Equal ("1", Get<tk2dTextMesh> ("game/hud/score").text);
+		Assert.NotNull (apple.FindChild ("badApple(Clone)"));
+		Assert.NotNull (apple.FindChild ("appleExplode(Clone)"));
+		Assert.Equal (0f, apple.GetComponent<tk2dSprite> ().color.a);
+		Steer (1.3f, 30);
+		Assert.True (apple == null);
 		Assert.True (backgroundMove.isGaming);
 	}
 
