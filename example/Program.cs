@@ -12,7 +12,7 @@ public static class Runner
 {
 	public static void Start (string program, bool android)
 	{
-		Engine.Reset ();
+		Engine.Reset (program);
 		Application.platform = android ? RuntimePlatform.Android : RuntimePlatform.WindowsEditor;
 		Scenes.Register ();
 		Engine.Load (program == "bowling" ? "InitialScene" : program);

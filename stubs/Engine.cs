@@ -327,8 +327,8 @@ namespace UnityEngine
 			scenes [sceneName] = build;
 		}
 
-		/// <summary>Destroys everything, keepers included, and starts time and input afresh.</summary>
-		public static void Reset ()
+		/// <summary>Destroys everything, keepers included, and starts time and input afresh for that application.</summary>
+		public static void Reset (string application = "game")
 		{
 			foreach (GameObject go in objects.Where (o => o.transform.parent == null).ToList ())
 				DestroyNow (go);
@@ -345,7 +345,7 @@ namespace UnityEngine
 			Time.Reset ();
 			Input.Reset ();
 			Random.Reset ();
-			PlayerPrefs.Open ();
+			PlayerPrefs.Open (application);
 		}
 
 		/// <summary>Builds a registered scene now; Awake and OnEnable run once it is all wired.</summary>

@@ -112,16 +112,16 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Kept in a small file, as on a phone: UNITY_PLAYERPREFS names it.</summary>
+	/// <summary>Kept in a small file for each application, as on a phone; UNITY_PLAYERPREFS names another.</summary>
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, int> values = new Dictionary<string, int> ();
 		static string path;
 
-		internal static void Open ()
+		internal static void Open (string application)
 		{
 			path = Environment.GetEnvironmentVariable ("UNITY_PLAYERPREFS")
-				?? Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "unity-playerprefs.txt");
+				?? Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "playerprefs-" + application + ".txt");
 			values.Clear ();
 			if (File.Exists (path))
 				foreach (string line in File.ReadAllLines (path).Where (l => l.Contains ('=')))
