@@ -249,11 +249,7 @@ public static class Scenes
 		GameObject light = Obj ("Light", sc1, 0f, 20f);
 		Sprite (light, "light");
 		light.AddComponent<LightConroller> ();
-		GameObject buttons = Obj ("M_BtController", sc1);
-		M_BtController mb = buttons.AddComponent<M_BtController> ();
-		mb.M_Q1 = Obj ("M_Q1", buttons, 0f, 65f);
-		mb.M_Q2 = Obj ("M_Q2", buttons, active: false);
-		mb.M_Q2.AddComponent<Renderer> ();
+		Buttons (sc1);
 
 		// Mode 2: one pin, K.
 		Bt_SceneController bt = sc2.AddComponent<Bt_SceneController> ();
@@ -290,6 +286,16 @@ public static class Scenes
 		fire = Anim (Obj ("Fire", parent, 0f, 10f, false), "Fire", 1f);
 	}
 
+	// M_BtController with its pause panel at y 65 and its shade.
+	static void Buttons (GameObject parent)
+	{
+		GameObject buttons = Obj ("M_BtController", parent);
+		M_BtController mb = buttons.AddComponent<M_BtController> ();
+		mb.M_Q1 = Obj ("M_Q1", buttons, 0f, 65f);
+		mb.M_Q2 = Obj ("M_Q2", buttons, active: false);
+		mb.M_Q2.AddComponent<Renderer> ();
+	}
+
 	static GameObject Ball (string name, GameObject prefabs, float y)
 	{
 		GameObject ball = Obj (name, prefabs, 0f, y, false);
@@ -314,11 +320,7 @@ public static class Scenes
 		FWControl fw = Obj ("FWControl", null).AddComponent<FWControl> ();
 		fw.Prefab = Anim (Obj ("Firework", prefabs, active: false), "Firework", 1.5f);
 		fw.Recoard = stat.Recoard.transform;
-		GameObject buttons = Obj ("M_BtController", null);
-		M_BtController mb = buttons.AddComponent<M_BtController> ();
-		mb.M_Q1 = Obj ("M_Q1", buttons, 0f, 65f);
-		mb.M_Q2 = Obj ("M_Q2", buttons, active: false);
-		mb.M_Q2.AddComponent<Renderer> ();
+		Buttons (null);
 	}
 
 	static void Demo ()
