@@ -465,11 +465,16 @@ namespace UnityEngine
 		static void Sleep (GameObject go)
 		{
 			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour> ().ToList ())
-				if (mb.awoken) {
-					routines.RemoveAll (r => r.owner == mb);
-					if (mb.enabled)
-						Call (mb, "OnDisable");
-				}
+				if (mb.awoken)
+					Disable (mb);
+		}
+
+		/// <summary>Its coroutines stop, as when its object is deactivated, and it gets OnDisable.</summary>
+		static void Disable (MonoBehaviour mb)
+		{
+			routines.RemoveAll (r => r.owner == mb);
+			if (mb.enabled)
+				Call (mb, "OnDisable");
 		}
 
 		static IEnumerable<GameObject> Tree (GameObject go)
@@ -612,10 +617,9 @@ namespace UnityEngine
 
 		static void DestroyNow (GameObject go)
 		{
-			if (go.activeInHierarchy)
-				foreach (GameObject o in Tree (go))
-					if (o.activeInHierarchy)
-						Sleep (o);
+			foreach (GameObject o in Tree (go))
+				if (o.activeInHierarchy)
+					Sleep (o);
 			foreach (GameObject o in Tree (go).ToList ()) {
 				o.destroyed = true;
 				foreach (Component c in o.components)
@@ -632,17 +636,11 @@ namespace UnityEngine
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && Live (mb))
-				Sleep1 (mb);
+				Disable (mb);
 			c.destroyed = true;
 			c.gameObject.components.Remove (c);
 			components.Remove (c);
-		}
-
-		static void Sleep1 (MonoBehaviour mb)
-		{
-			routines.RemoveAll (r => r.owner == mb);
-			invokes.RemoveAll (i => i.owner == mb);
-			Call (mb, "OnDisable");
+			invokes.RemoveAll (i => i.owner == c);
 		}
 
 		static MethodInfo[] Methods (Type type, string methodName)
