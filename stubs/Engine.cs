@@ -144,10 +144,6 @@ namespace UnityEngine
 			return gameObject.GetComponent (type);
 		}
 
-		public void SendMessage (string methodName, object value)
-		{
-			gameObject.SendMessage (methodName, value);
-		}
 	}
 
 	public class Behaviour : Component
@@ -213,7 +209,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum Space { World, Self }
+	public enum Space { World }
 
 	/// <summary>Position is the parent's position plus localPosition; rotation is kept as Euler angles.</summary>
 	public sealed class Transform : Component

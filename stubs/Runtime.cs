@@ -29,9 +29,9 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, A, D, Escape, Space, Return }
+	public enum KeyCode { A, D, Escape }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Moved }
 
 	public struct Touch
 	{
