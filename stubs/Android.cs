@@ -10,14 +10,14 @@ namespace UnityEngine
 	{
 		readonly string name;
 
-		internal AndroidJavaObject (string name, bool named)
+		internal AndroidJavaObject (string name)
 		{
 			this.name = name;
 		}
 
 		public T GetStatic<T> (string fieldName)
 		{
-			return (T)(object)new AndroidJavaObject (fieldName, true);
+			return (T)(object)new AndroidJavaObject (fieldName);
 		}
 
 		public void Call (string methodName, params object[] args)
@@ -47,7 +47,7 @@ namespace UnityEngine
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass (string className) : base (className.Substring (className.LastIndexOf ('.') + 1), true)
+		public AndroidJavaClass (string className) : base (className.Substring (className.LastIndexOf ('.') + 1))
 		{
 		}
 	}
