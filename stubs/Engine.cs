@@ -143,7 +143,6 @@ namespace UnityEngine
 		{
 			return gameObject.GetComponent (type);
 		}
-
 	}
 
 	public class Behaviour : Component
@@ -215,7 +214,7 @@ namespace UnityEngine
 	public sealed class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform> ();
-		internal Transform parentTransform;
+		Transform parentTransform;
 		Vector3 euler;
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3 (1f, 1f, 1f);
