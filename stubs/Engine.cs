@@ -315,7 +315,7 @@ namespace UnityEngine
 			public float at, rate;
 		}
 
-		public static IEnumerable<GameObject> Objects { get { return objects.Where (o => !o.destroyed); } }
+		public static IEnumerable<GameObject> Objects { get { return objects; } }
 
 		public static void RegisterScene (string sceneName, Action build)
 		{
@@ -346,7 +346,7 @@ namespace UnityEngine
 		/// <summary>Builds a registered scene now; Awake and OnEnable run once it is all wired.</summary>
 		public static void Load (string sceneName)
 		{
-			foreach (GameObject go in objects.Where (o => o.transform.parent == null && !o.keep && !o.destroyed).ToList ())
+			foreach (GameObject go in objects.Where (o => o.transform.parent == null && !o.keep).ToList ())
 				DestroyNow (go);
 			int first = components.Count;
 			building = true;
@@ -371,7 +371,7 @@ namespace UnityEngine
 				if (mb.started && Live (mb))
 					Call (mb, "Update");
 			foreach (Invocation inv in invokes.ToList ())
-				if (Time.time >= inv.at && !inv.owner.destroyed) {
+				if (Time.time >= inv.at) {
 					if (inv.rate > 0f)
 						inv.at += inv.rate;
 					else

@@ -18,7 +18,7 @@ public class BowlingTests : Play
 
 	static bool Active (string name)
 	{
-		return Engine.Objects.Any (o => o.name == name && o.activeInHierarchy);
+		return Engine.Find (name) != null;
 	}
 
 	[Fact]
