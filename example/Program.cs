@@ -30,7 +30,7 @@ public static class Runner
 				Engine.Frame ();
 			break;
 		case "send":
-			Engine.Send (words [1], words [2], words.Count > 3 ? words [3] : null);
+			Engine.Send (words [1], words [2], words.Count > 3 ? Argument (words [3]) : null);
 			break;
 		case "key":
 			Input.Hold ((KeyCode)Enum.Parse (typeof(KeyCode), words [1]), 1);
@@ -54,6 +54,13 @@ public static class Runner
 			Console.WriteLine ("unknown command: " + words [0]);
 			break;
 		}
+	}
+
+	/// <summary>A message's argument: true and false are bools (OnApplicationPause), the rest strings.</summary>
+	static object Argument (string word)
+	{
+		bool flag;
+		return bool.TryParse (word, out flag) ? (object)flag : word;
 	}
 
 	static float Number (string word)

@@ -90,16 +90,15 @@ public class EasySDK : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This takes no parameter, so the state is tracked here. The first call counts as a pause, and
-	/// later calls alternate between pause and resume.
+	/// The engine passes the state: true when the app goes to the background, false when it runs
+	/// again (also once at startup).
 	/// </summary>
-	void OnApplicationPause () {
+	void OnApplicationPause (bool pauseStatus) {
+		isPause = pauseStatus;
 		if (isPause)
 			UmengController.onPause ();
 		else
 			UmengController.onResume (umengAppKey, UmengController.channel);
-
-		isPause = !isPause;
 	}
 
 	void OnApplicationQuit(){

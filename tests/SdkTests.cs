@@ -24,15 +24,15 @@ public class SdkTests : Play
 	}
 
 	[Fact]
-	public void PauseAndResumeAlternateAndQuitKillsTheProcess ()
+	public void PauseAndResumeFollowTheStateStartingWithTheStartupCallAndQuitKillsTheProcess ()
 	{
 		Runner.Start ("demo", false);
-		Run ("send EasySDK OnApplicationPause", "send EasySDK OnApplicationPause", "send EasySDK OnApplicationPause");
+		Run ("send EasySDK OnApplicationPause false", "send EasySDK OnApplicationPause true", "send EasySDK OnApplicationPause false");
 		Application.Quit ();
 		Assert.Equal (new[] {
-			"android: UMGameAgent.onPause(currentActivity)",
 			"android: UMGameAgent.onResume(currentActivity, \"YOUR_UMENG_APP_KEY\", \"360\")",
 			"android: UMGameAgent.onPause(currentActivity)",
+			"android: UMGameAgent.onResume(currentActivity, \"YOUR_UMENG_APP_KEY\", \"360\")",
 			"android: UMGameAgent.onKillProcess(currentActivity)"
 		}, Android ().Skip (4));
 		Assert.True (Engine.Quitting);
