@@ -47,6 +47,7 @@ public class NumberOfG : MonoBehaviour
     	if (num == 0)
     	{
         	GameEventManager.TriggerGameOver();
+        	enabled = false;
     	}
 	}
 }

@@ -152,17 +152,22 @@ public class BowlingTests : Play
 	}
 
 	[Fact]
-	public void GameOverStopsTheLightAndThePinGroup ()
+	public void GameOverFiresOnceAndStopsTheLightAndThePinGroup ()
 	{
 		StartMode (1);
 		Run ("frames 70");
+		int overs = 0;
+		GameEventManager.GameEvent count = () => overs++;
+		GameEventManager.GameOver += count;
 		for (int i = 1; i <= 10; i++)
 			Obj ("G" + i).collider.enabled = false;
 		Run ("frames 1", "hold D 19", "frames 19");
 		Assert.Equal (1f, Get<tk2dSprite> ("Light").color.g);
 		Assert.Equal (0f, Obj ("G").transform.localPosition.x);
 		Run ("frames 12");
+		GameEventManager.GameOver -= count;
 		Assert.Equal ("EndScene", Engine.LoadedLevel);
+		Assert.Equal (1, overs);
 	}
 
 	[Fact]
