@@ -211,7 +211,7 @@ public class SceneCotroller : MonoBehaviour
 			if(group==2)
 				Display = 19+(Score-19)*2;
 			if(group==3)
-				Display = 95+(Score-57)*3;
+				Display = 99+(Score-59)*3;
 		
 			Vector3 [][] path_list = new Vector3[group][];
 	

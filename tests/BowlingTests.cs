@@ -192,7 +192,7 @@ public class BowlingTests : Play
 	public void DisplayCountsOneTwoOrThreeABallByGroup ()
 	{
 		StartMode (1);
-		foreach (int[] step in new[] { new[] { 5, 6 }, new[] { 19, 21 }, new[] { 39, 61 }, new[] { 59, 104 } }) {
+		foreach (int[] step in new[] { new[] { 5, 6 }, new[] { 19, 21 }, new[] { 39, 61 }, new[] { 59, 102 } }) {
 			SceneCotroller scene = SceneCotroller.Instance;
 			scene.Score = step [0];
 			for (int i = 0; i < 300 && scene.Score == step [0]; i++)
