@@ -39,12 +39,12 @@ public class touchController : MonoBehaviour {
 			// The tilt follows the slope, atan(vY/vX), exaggerated by 1.5. For example, vY = 0.12
 			// gives 45° × 1.5 = 67.5°.
 			arrow.transform.eulerAngles = new Vector3(0, 0, Mathf.Atan(vY/vX)*Mathf.Rad2Deg*1.5f);
-			// eulerAngles.z reads back in the range 0..360. So nose-up is clamped to 75 within
-			// (75, 90), and nose-down to 285 within (270, 285).
-			if(arrow.transform.eulerAngles.z > angleTopLimit.z && arrow.transform.eulerAngles.z < angleQuarterTop){
+			// eulerAngles.z reads back in the range 0..360, and the tilt stays within ±135. So nose-up
+			// is clamped to 75 within (75, 180), and nose-down to 285 within (180, 285).
+			if(arrow.transform.eulerAngles.z > angleTopLimit.z && arrow.transform.eulerAngles.z < 180){
 				arrow.transform.eulerAngles = angleTopLimit;
 			}
-			if(arrow.transform.eulerAngles.z < angleBottomLimit.z && arrow.transform.eulerAngles.z > angleQuarterBottom){
+			if(arrow.transform.eulerAngles.z < angleBottomLimit.z && arrow.transform.eulerAngles.z > 180){
 				arrow.transform.eulerAngles = angleBottomLimit;
 			}
 		}

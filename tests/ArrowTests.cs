@@ -111,7 +111,7 @@ public class ArrowTests : Play
 	public void TiltIsClampedAt75And285Degrees ()
 	{
 		StartRound ();
-		foreach (float[] tilt in new[] { new[] { 0.17f, 75f }, new[] { 0.05f, 33.9f }, new[] { -0.17f, 285f }, new[] { -0.05f, 326.1f } }) {
+		foreach (float[] tilt in new[] { new[] { 0.17f, 75f }, new[] { 0.3f, 75f }, new[] { 0.05f, 33.9f }, new[] { -0.17f, 285f }, new[] { -0.3f, 285f }, new[] { -0.05f, 326.1f } }) {
 			touchController.vY = tilt [0] - touchController.G * Time.deltaTime;
 			Run ("frames 1");
 			Assert.Equal (tilt [1], Arrow.eulerAngles.z, 0.1f);
