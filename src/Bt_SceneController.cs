@@ -160,6 +160,7 @@ public class Bt_SceneController : MonoBehaviour
 			else
 			{
 				Active_List.Remove(Active_List[i]);
+				i--;
 			}
 		}
 	}
