@@ -19,11 +19,13 @@ public class SDKUtil
 
 		//保存分享图片
 		if(shareimg != null){
-			string shareImgPath = Application.dataPath+"/Plugins/Android/res/drawable-ldpi/shareimg.jpg";
-			// EncodeToPNG needs the texture marked readable in its import settings.
+			string shareImgPath = Application.dataPath+"/Plugins/Android/res/drawable-ldpi/shareimg.png";
+			// EncodeToPNG needs the texture marked readable in its import settings; it runs before the
+			// file is opened, so a failure leaves no open or empty file.
+			byte[] png = shareimg.EncodeToPNG();
 			BinaryWriter writer = new BinaryWriter(new FileStream(shareImgPath,FileMode.Create));
 
-			writer.Write(shareimg.EncodeToPNG());
+			writer.Write(png);
 			writer.Flush();
 			writer.Close();
 			Debug.Log ("commit succuss");

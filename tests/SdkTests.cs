@@ -91,7 +91,7 @@ public class SdkTests : Play
 			string header = File.ReadAllText (Path.Combine (assets, "Plugins/iOS/MyParameters.h"));
 			Assert.Contains ("NSString *weixinAppId = @\"wx1\";\nNSString *weixinAppSecret = @\"YOUR_WEIXIN_APP_SECRET\";\nNSString *qqAppId = @\"\";\n", header);
 			Assert.Contains ("NSString *shareTitle = @\"\";\nNSString *shareUrl = @\"http://www.studio.example\";\nNSString *adsMogokey = @\"YOUR_ADSMOGO_KEY\";\n", header);
-			byte[] png = File.ReadAllBytes (Path.Combine (assets, "Plugins/Android/res/drawable-ldpi/shareimg.jpg"));
+			byte[] png = File.ReadAllBytes (Path.Combine (assets, "Plugins/Android/res/drawable-ldpi/shareimg.png"));
 			Assert.Equal (new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take (4));
 
 			Run ("send EasySDK SSWSdkConfig PortraitUpsideDown");
