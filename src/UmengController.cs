@@ -42,9 +42,11 @@ public class UmengController
 
 	public static void UmengFeedBack()
 	{
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		jo.Call("ShowFeedback");
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+		{
+			jo.Call("ShowFeedback");
+		}
 	}
 
 
