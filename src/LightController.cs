@@ -18,6 +18,13 @@ public class LightController : MonoBehaviour
 		InvokeRepeating("LightCtrl", 0f, 0.8f);
 	}
 
+	void OnDestroy ()
+	{
+		Bt_GameEventManager.GamePause -= this.Back_GP;
+		Bt_GameEventManager.GameStart -= this.Back_GS;
+		Bt_GameEventManager.GameOver -= this.Back_GO;
+	}
+
 	void Back_GP ()
 	{
 		

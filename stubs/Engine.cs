@@ -617,8 +617,11 @@ namespace UnityEngine
 					Sleep (o);
 			foreach (GameObject o in Tree (go).ToList ()) {
 				o.destroyed = true;
-				foreach (Component c in o.components)
+				foreach (Component c in o.components) {
 					c.destroyed = true;
+					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
+						Call ((MonoBehaviour)c, "OnDestroy");
+				}
 				components.RemoveAll (c => c.gameObject == o);
 				objects.Remove (o);
 			}
@@ -633,6 +636,8 @@ namespace UnityEngine
 			if (mb != null && Live (mb))
 				Disable (mb);
 			c.destroyed = true;
+			if (mb != null && mb.awoken)
+				Call (mb, "OnDestroy");
 			c.gameObject.components.Remove (c);
 			components.Remove (c);
 			invokes.RemoveAll (i => i.owner == c);
