@@ -617,11 +617,8 @@ namespace UnityEngine
 					Sleep (o);
 			foreach (GameObject o in Tree (go).ToList ()) {
 				o.destroyed = true;
-				foreach (Component c in o.components) {
-					c.destroyed = true;
-					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
-						Call ((MonoBehaviour)c, "OnDestroy");
-				}
+				foreach (Component c in o.components)
+					MarkDestroyed (c);
 				components.RemoveAll (c => c.gameObject == o);
 				objects.Remove (o);
 			}
@@ -630,14 +627,21 @@ namespace UnityEngine
 			routines.RemoveAll (r => r.owner.destroyed);
 		}
 
+		/// <summary>Marks it destroyed; a behaviour that has woken gets OnDestroy.</summary>
+		static void MarkDestroyed (Component c)
+		{
+			c.destroyed = true;
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb != null && mb.awoken)
+				Call (mb, "OnDestroy");
+		}
+
 		static void DestroyComponent (Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && Live (mb))
 				Disable (mb);
-			c.destroyed = true;
-			if (mb != null && mb.awoken)
-				Call (mb, "OnDestroy");
+			MarkDestroyed (c);
 			c.gameObject.components.Remove (c);
 			components.Remove (c);
 			invokes.RemoveAll (i => i.owner == c);
