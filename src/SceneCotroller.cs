@@ -15,7 +15,7 @@ public class SceneCotroller : MonoBehaviour
 	public tk2dSpriteAnimator Prefab;
 	public Transform Ball;
 	
-	public UnityEngine.Vector3[] test;
+	public Vector3[] test;
 
 	public tk2dTextMesh TM;
 
@@ -236,7 +236,7 @@ public class SceneCotroller : MonoBehaviour
 	
 			for(int i=0;i<group;i++)
 			{
-				switch(Cur_Enemy.gameObject.name.ToString())
+				switch(Cur_Enemy.gameObject.name)
 				{
 					case "Enemy1":
 				    {

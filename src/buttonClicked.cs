@@ -79,7 +79,7 @@ public class buttonClicked : MonoBehaviour {
 		}
 		case "musicButton":{
 			print("music");
-			tk2dSlicedSprite sprite = gameObject.transform.FindChild("ButtonGraphic").gameObject.GetComponent<tk2dSlicedSprite>() as tk2dSlicedSprite;
+			tk2dSlicedSprite sprite = gameObject.transform.FindChild("ButtonGraphic").gameObject.GetComponent<tk2dSlicedSprite>();
 			// The stored value 2 means on and 1 means off. 0 is kept for "never set" (see
 			// musicController.Start).
 			musicController.musicOn =! musicController.musicOn;

@@ -19,7 +19,7 @@ public class musicController : MonoBehaviour {
 			PlayerPrefs.SetInt(musicS,2);
 		}
 		musicOn = !(PlayerPrefs.GetInt (musicS)==1);
-		tk2dSlicedSprite sprite = musicButtonGraphic.GetComponent<tk2dSlicedSprite>() as tk2dSlicedSprite;
+		tk2dSlicedSprite sprite = musicButtonGraphic.GetComponent<tk2dSlicedSprite>();
 		sprite.spriteId = sprite.GetSpriteIdByName(musicOn ? musicS : "musicOff");
 
 		musicSource = gameObject.GetComponent<AudioSource>();
