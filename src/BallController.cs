@@ -21,8 +21,7 @@ public class BallController : MonoBehaviour
 
 		for(int i=0; i<10; i++)
 		{
-			tk2dSpriteAnimator clone;
-			clone = Instantiate(Prefab) as tk2dSpriteAnimator;
+			tk2dSpriteAnimator clone = Instantiate(Prefab) as tk2dSpriteAnimator;
 			clone.transform.parent = this.transform;
 			Ball_Queue.Enqueue(clone);
 		}

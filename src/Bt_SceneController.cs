@@ -190,10 +190,9 @@ public class Bt_SceneController : MonoBehaviour
 				Vector3[] FB = Path_Collections[UnityEngine.Random.Range(0,4)];
 				float FB_Speed = 100f;
 				iTween.EaseType FB_Ease = iTween.EaseType.linear;
-				string n1 = "type1";
 
 				tk2dSpriteAnimator Ball1 = BallController.Instance.Ball_Queue.Dequeue();
-				Ball1.transform.name = n1;
+				Ball1.transform.name = "type1";
 				Ball1.gameObject.SetActive(true);
 				Active_List.Add(Ball1);
 
@@ -210,10 +209,9 @@ public class Bt_SceneController : MonoBehaviour
 				Vector3[] SP_S = Path_Collections[UnityEngine.Random.Range(4,7)];
 				float SP_S_Speed = 70f;
 				iTween.EaseType SP_S_Ease = iTween.EaseType.easeInQuad;
-				string n2 = "type2";
 
 				tk2dSpriteAnimator Ball2 = BallController.Instance.Ball_Queue.Dequeue();
-				Ball2.transform.name = n2;
+				Ball2.transform.name = "type2";
 				Ball2.gameObject.SetActive(true);
 				Active_List.Add(Ball2);
 
@@ -237,10 +235,9 @@ public class Bt_SceneController : MonoBehaviour
 				Vector3[] U_S = Path_Collections[UnityEngine.Random.Range(7,10)];
 				float U_S_Speed = 80f;
 				iTween.EaseType U_S_Ease = iTween.EaseType.linear;
-				string n1 = "type3";
 
 				tk2dSpriteAnimator Ball1 = BallController.Instance.Ball_Queue.Dequeue();
-				Ball1.transform.name = n1;
+				Ball1.transform.name = "type3";
 				Ball1.gameObject.SetActive(true);
 				Active_List.Add(Ball1);
 
@@ -257,10 +254,9 @@ public class Bt_SceneController : MonoBehaviour
 				Vector3[] T_S = Path_Collections[UnityEngine.Random.Range(10,12)];
 				float T_S_Speed = 80f;
 				iTween.EaseType T_S_Ease = iTween.EaseType.linear;
-				string n2 = "type4";
 
 				tk2dSpriteAnimator Ball2 = BallController.Instance.Ball_Queue.Dequeue();
-				Ball2.transform.name = n2;
+				Ball2.transform.name = "type4";
 				Ball2.gameObject.SetActive(true);
 				Active_List.Add(Ball2);
 
@@ -287,10 +283,9 @@ public class Bt_SceneController : MonoBehaviour
 					Vector3[] Llr_S1 = Path_Collections[select];
 					float Llr_S1_Speed = 70f;
 					iTween.EaseType Llr_S1_Ease = iTween.EaseType.linear;
-					string n1 = "type5_1";
 
 					tk2dSpriteAnimator Ball1 = BallController.Instance.Ball_Queue.Dequeue();
-					Ball1.transform.name = n1;
+					Ball1.transform.name = "type5_1";
 					Ball1.gameObject.SetActive(true);
 					Active_List.Add(Ball1);
 					
@@ -315,10 +310,9 @@ public class Bt_SceneController : MonoBehaviour
 					Vector3[] Llr_S2 = Path_Collections[select];
 					float Llr_S2_Speed = 70f;
 					iTween.EaseType Llr_S2_Ease = iTween.EaseType.linear;
-					string n2 = "type5_2";
 
 					tk2dSpriteAnimator Ball2 = BallController.Instance.Ball_Queue.Dequeue();
-					Ball2.transform.name = n2;
+					Ball2.transform.name = "type5_2";
 					Ball2.gameObject.SetActive(true);
 					Active_List.Add(Ball2);
 					
@@ -342,10 +336,9 @@ public class Bt_SceneController : MonoBehaviour
 				Vector3[] Power_S = Path_Collections[UnityEngine.Random.Range(14,18)];
 				float Power_S_Speed = 250f;
 				iTween.EaseType Power_S_Ease = iTween.EaseType.linear;
-				string n1 = "type6";
 				
 				tk2dSpriteAnimator Ball1 = BallController.Instance.Ball_Queue.Dequeue();
-				Ball1.transform.name = n1;
+				Ball1.transform.name = "type6";
 				Ball1.gameObject.SetActive(true);
 				Active_List.Add(Ball1);
 				
@@ -359,11 +352,10 @@ public class Bt_SceneController : MonoBehaviour
 				break;
 			default:
 				// 18 19 20 세 경로 모두 + 속도는 지정
-				int select2 = 0;
 				int otherL = 0;
 				int otherR = 0;
 
-				select2 = UnityEngine.Random.Range(18,21);
+				int select2 = UnityEngine.Random.Range(18,21);
 				if(select2 == 18)
 				{
 					otherL = 19;
@@ -395,10 +387,9 @@ public class Bt_SceneController : MonoBehaviour
 							AllThree1_Speed = 164f;
 						}
 						iTween.EaseType AllThree1_Ease = iTween.EaseType.linear;
-						string n7 = "type7_1";
 
 						tk2dSpriteAnimator Ball7 = BallController.Instance.Ball_Queue.Dequeue();
-						Ball7.transform.name = n7;
+						Ball7.transform.name = "type7_1";
 						Ball7.gameObject.SetActive(true);
 						Active_List.Add(Ball7);
 						
@@ -423,10 +414,9 @@ public class Bt_SceneController : MonoBehaviour
 							AllThree2_Speed = 164f;
 						}
 						iTween.EaseType AllThree2_Ease = iTween.EaseType.linear;
-						string n2 = "type7_2";
 						
 						tk2dSpriteAnimator Ball2 = BallController.Instance.Ball_Queue.Dequeue();
-						Ball2.transform.name = n2;
+						Ball2.transform.name = "type7_2";
 						Ball2.gameObject.SetActive(true);
 						Active_List.Add(Ball2);
 						
@@ -451,10 +441,9 @@ public class Bt_SceneController : MonoBehaviour
 							AllThree3_Speed = 164f;
 						}
 						iTween.EaseType AllThree3_Ease = iTween.EaseType.linear;
-						string n3 = "type7_3";
 						
 						tk2dSpriteAnimator Ball3 = BallController.Instance.Ball_Queue.Dequeue();
-						Ball3.transform.name = n3;
+						Ball3.transform.name = "type7_3";
 						Ball3.gameObject.SetActive(true);
 						Active_List.Add(Ball3);
 						

@@ -58,8 +58,6 @@ public class EasySDK : MonoBehaviour
 	string shareContent = "分享内容";
 	public string shareUrl = "http://www.studio.example";
 	string adsMogoKey = "YOUR_ADSMOGO_KEY";
-
-	bool isPause = true;
 	#endregion
 
 	#region lunch
@@ -94,8 +92,7 @@ public class EasySDK : MonoBehaviour
 	/// again (also once at startup).
 	/// </summary>
 	void OnApplicationPause (bool pauseStatus) {
-		isPause = pauseStatus;
-		if (isPause)
+		if (pauseStatus)
 			UmengController.onPause ();
 		else
 			UmengController.onResume (umengAppKey, UmengController.channel);

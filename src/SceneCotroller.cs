@@ -86,8 +86,7 @@ public class SceneCotroller : MonoBehaviour
 		
 		for(int i=0; i<10; i++)
 		{
-			tk2dSpriteAnimator clone;
-			clone = Instantiate(Prefab) as tk2dSpriteAnimator;
+			tk2dSpriteAnimator clone = Instantiate(Prefab) as tk2dSpriteAnimator;
 			clone.transform.parent = Ball;
 			Ball_List.Add(clone);
 			Ball_Queue.Enqueue(clone);			

@@ -75,8 +75,7 @@ public class Statistic : MonoBehaviour
 				for (int i=0; i<4; i++) {
 						for (int j =i+1; j<4; j++) {
 								if (Max [i] < Max [j]) {
-										int t;
-										t = Max [i];
+										int t = Max [i];
 										Max [i] = Max [j];
 										Max [j] = t;
 								}
@@ -141,8 +140,7 @@ public class Statistic : MonoBehaviour
 				for (int i=0; i<4; i++) {
 						for (int j =i+1; j<4; j++) {
 								if (Max [i] < Max [j]) {
-										int t;
-										t = Max [i];
+										int t = Max [i];
 										Max [i] = Max [j];
 										Max [j] = t;
 								}

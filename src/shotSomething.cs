@@ -76,8 +76,8 @@ public class shotSomething : MonoBehaviour {
 		// runs.
 		Transform block = background.transform.FindChild("block(Clone)");
 		if(block != null){
-			human = background.transform.FindChild("block(Clone)").FindChild("human");
-			apple = background.transform.FindChild("block(Clone)").FindChild("apple");
+			human = block.FindChild("human");
+			apple = block.FindChild("apple");
 			StartCoroutine(humanDrop());
 			if(apple!=null){
 				Destroy(apple.gameObject.GetComponent<CapsuleCollider>());
