@@ -22,14 +22,14 @@ public class Bt_BtController : MonoBehaviour
 	{
 		Bt_GameEventManager.GamePause += BMusic_GP;
 		Bt_GameEventManager.GameStart += BMusic_GS;
-		Bt_GameEventManager.GameOver += BMusic_GO;
+		Bt_GameEventManager.GameOver += Scene_GO;
 	}
 	
 	void OnDisable()
 	{
 		Bt_GameEventManager.GamePause -= BMusic_GP;
 		Bt_GameEventManager.GameStart -= BMusic_GS;
-		Bt_GameEventManager.GameOver -= BMusic_GO;
+		Bt_GameEventManager.GameOver -= Scene_GO;
 	}
 	
 	void Start () 
@@ -59,7 +59,7 @@ public class Bt_BtController : MonoBehaviour
 	}
 	
 	// K is down: the shade fades in and the end scene follows, as in mode 1.
-	void BMusic_GO()
+	void Scene_GO()
 	{
 		Shadow = true;
 		Invoke("Inv_End", 0.5f);

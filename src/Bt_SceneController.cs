@@ -141,8 +141,8 @@ public class Bt_SceneController : MonoBehaviour
 			if(Active_List[i].gameObject.activeSelf)
 			{
 				float Cur_y = Active_List[i].transform.localPosition.y;
-				float Paint = (12 - Cur_y) / 30 + 1;
-				Active_List[i].transform.localScale = new Vector3(Paint, Paint, 0f);
+				float Scale = (12 - Cur_y) / 30 + 1;
+				Active_List[i].transform.localScale = new Vector3(Scale, Scale, 0f);
 				if(Active_List[i].transform.name == "type1")
 				{
 					Active_List[i].gameObject.GetComponent<tk2dSprite>().color = new Color (1f, 1f, 1f, (Cur_y-7)/5);

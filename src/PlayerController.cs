@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class PlayerController : MonoBehaviour 
 {
-	public static bool y;
-	public static bool z;
+	public static bool canMoveRight;
+	public static bool canMoveLeft;
 	
 	public float l_bound;
 	public float r_bound;
@@ -40,21 +40,21 @@ public class PlayerController : MonoBehaviour
 		l_bound = 0;
 		r_bound = 0;
 		speed = 0.1f;
-		y = z = true;
+		canMoveRight = canMoveLeft = true;
 	}
 	
 	void Player_Pause()
 	{
-		y = z = false;
+		canMoveRight = canMoveLeft = false;
 	}
 	
 	void Player_Start()
 	{
-		y = z = true;
+		canMoveRight = canMoveLeft = true;
 	}
 	void Player_Over()
 	{
-		y = z = false;
+		canMoveRight = canMoveLeft = false;
 	}
 
 	void Update()
@@ -123,14 +123,14 @@ public class PlayerController : MonoBehaviour
 		if (Application.platform == RuntimePlatform.WindowsEditor)
         {
 		
-			if(Input.GetKey(KeyCode.A) && z && TipCtrl.Tip_Start)
+			if(Input.GetKey(KeyCode.A) && canMoveLeft && TipCtrl.Tip_Start)
 			{
 				if(transform.localPosition.x > l_bound)
 				{
 					transform.localPosition += new Vector3(-0.8f, 0f, 0);
 				}
 			}
-			if(Input.GetKey(KeyCode.D) && y && TipCtrl.Tip_Start)
+			if(Input.GetKey(KeyCode.D) && canMoveRight && TipCtrl.Tip_Start)
 			{
 				if(transform.localPosition.x < r_bound)
 				{
@@ -148,7 +148,7 @@ public class PlayerController : MonoBehaviour
 		        {
 			         float mov = Input.GetTouch(0).deltaPosition.x * speed;
 					
-			         if(mov > 0f && y && TipCtrl.Tip_Start)
+			         if(mov > 0f && canMoveRight && TipCtrl.Tip_Start)
 			         {
 						if(mov>2)
 							mov=2;
@@ -158,7 +158,7 @@ public class PlayerController : MonoBehaviour
                            transform.Translate(mov, 0, 0);
 					    }
 			        }
-			         if(mov < 0f && z && TipCtrl.Tip_Start)
+			         if(mov < 0f && canMoveLeft && TipCtrl.Tip_Start)
 			         {
 						if(mov < -2)
 							mov=-2;

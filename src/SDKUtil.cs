@@ -61,7 +61,7 @@ public class SDKUtil
 		// Indentation and anything else on that line are dropped. Output uses "\n" endings and
 		// always ends with one.
 		StreamReader sr = File.OpenText(path);
-		string sr2 = string.Empty;
+		string text = string.Empty;
 		string nextLine;
 		while ((nextLine = sr.ReadLine()) != null) {
 			if(nextLine.Contains("UMENG_APPKEY") && nextLine.Contains("meta-data")){
@@ -102,11 +102,11 @@ public class SDKUtil
 				nextLine = "android:screenOrientation=\"" + orientationStr + "\"";
 			}
 
-			sr2 += nextLine+"\n";
+			text += nextLine+"\n";
 		}
 		sr.Close();
 		sr.Dispose();
-		return sr2;
+		return text;
 	}
 
 	/// <summary>

@@ -184,9 +184,9 @@ public class SceneCotroller : MonoBehaviour
 				tk2dSpriteAnimator Ball = Ball_List[i];
 
 				float h = Ball.gameObject.transform.localPosition.y;
-				float ss = (12-h)/40+1f;
+				float scale = (12-h)/40+1f;
 	
-				Ball.gameObject.transform.localScale = new Vector3(ss, ss, 0);
+				Ball.gameObject.transform.localScale = new Vector3(scale, scale, 0);
         	}
    		
         }
@@ -286,33 +286,29 @@ public class SceneCotroller : MonoBehaviour
 	{
 		Vector3[] toPath = new Vector3 [count];
 		float x;
-		float x2;	
-		float x3;
-		float x4;
 		
 		if(count == 2)
 		{
 			
 			if(Score<10)
 			{
-				x4 = 0;
 				int next = Random.Range(1,3);
 				switch(next)
 				{
 					case 1:
 					{
-						x4 = Random.Range(5,23);
-						toPath[1] = new Vector3(x4, -35f, -2f);
-						x4 = 12*x4/47;
-						toPath[0] = new Vector3(x4, Random.Range(-1, 1), -2f);
+						x = Random.Range(5,23);
+						toPath[1] = new Vector3(x, -35f, -2f);
+						x = 12*x/47;
+						toPath[0] = new Vector3(x, Random.Range(-1, 1), -2f);
 					}
 					break;
 					case 2:
 					{
-						x4 = Random.Range(-23,-6);
-						toPath[1] = new Vector3(x4, -35f, -2f);
-						x4 = 12*x4/47;
-						toPath[0] = new Vector3(x4, Random.Range(-1, 1), -2f);
+						x = Random.Range(-23,-6);
+						toPath[1] = new Vector3(x, -35f, -2f);
+						x = 12*x/47;
+						toPath[0] = new Vector3(x, Random.Range(-1, 1), -2f);
 					}
 					break;
 				}
@@ -329,40 +325,39 @@ public class SceneCotroller : MonoBehaviour
 		{
 			if(Score<10)
 			{
-				x3 = 0;
 				int next = Random.Range(1,3);
 				switch(next)
 				{
 					case 1:
 					{
-						x3 = Random.Range(-5,5);
-						toPath[0] = new Vector3(x3, Random.Range(7,9), -2f);
-						x3 = Random.Range(-9,9);
-						toPath[1] = new Vector3(x3, Random.Range(-1,0), -2f);
-						x3 = Random.Range(5,23);
-						toPath[2] = new Vector3(x3, Random.Range(-36,-35), -2f);
+						x = Random.Range(-5,5);
+						toPath[0] = new Vector3(x, Random.Range(7,9), -2f);
+						x = Random.Range(-9,9);
+						toPath[1] = new Vector3(x, Random.Range(-1,0), -2f);
+						x = Random.Range(5,23);
+						toPath[2] = new Vector3(x, Random.Range(-36,-35), -2f);
 					}
 					break;
 					case 2:
 					{
-						x3 = Random.Range(-5,5);
-						toPath[0] = new Vector3(x3, Random.Range(7,9), -2f);
-						x3 = Random.Range(-9,9);
-						toPath[1] = new Vector3(x3, Random.Range(-1,0), -2f);
-						x3 = Random.Range(-23,-6);
-						toPath[2] = new Vector3(x3, Random.Range(-36,-35), -2f);
+						x = Random.Range(-5,5);
+						toPath[0] = new Vector3(x, Random.Range(7,9), -2f);
+						x = Random.Range(-9,9);
+						toPath[1] = new Vector3(x, Random.Range(-1,0), -2f);
+						x = Random.Range(-23,-6);
+						toPath[2] = new Vector3(x, Random.Range(-36,-35), -2f);
 					}
 					break;
 				}
 			}
 			else
 			{
-				x2 = Random.Range(-5,5);
-				toPath[0] = new Vector3(x2, Random.Range(7,9), -2f);
-				x2 = Random.Range(-9,9);
-				toPath[1] = new Vector3(x2, Random.Range(-1,0), -2f);
-				x2 = Random.Range(-23,23);
-				toPath[2] = new Vector3(x2, Random.Range(-36,-35), -2f);
+				x = Random.Range(-5,5);
+				toPath[0] = new Vector3(x, Random.Range(7,9), -2f);
+				x = Random.Range(-9,9);
+				toPath[1] = new Vector3(x, Random.Range(-1,0), -2f);
+				x = Random.Range(-23,23);
+				toPath[2] = new Vector3(x, Random.Range(-36,-35), -2f);
 			}
 		}
 		test = toPath;
