@@ -87,13 +87,13 @@ public class touchController : MonoBehaviour {
 		GameObject background = transform.parent.parent.FindChild("background1").gameObject;
 		GameObject water = transform.parent.parent.FindChild("background2").gameObject;
 		int frameCount = 36;
-		float g = 1.5f/frameCount;
+		float g = v/frameCount;
 		// vXScale shrinks by a total factor of 1/3 over 36 frames (3.5 to about 1.17). Over the
 		// same frames v falls from 1.5 to 0.
 		float vXScaleG = Mathf.Pow(1f/3f,1f/frameCount);
 		for(int i=0;i<frameCount;i++){
 			arrow.transform.Translate(up*v*Time.deltaTime, Space.World);
-			arrow.transform.eulerAngles = new Vector3(0, 0, Mathf.Atan(v/3.2f)*Mathf.Rad2Deg*1.25f);
+			arrow.transform.eulerAngles = new Vector3(0, 0, Mathf.Atan(v/backgroundMove.speed0)*Mathf.Rad2Deg*1.25f);
 			v -= g;
 			background.transform.Translate(-backgroundMove.right*backgroundMove.speed*vXScale*Time.deltaTime);
 			water.transform.Translate(-backgroundMove.right*waterMove.speed*vXScale*Time.deltaTime);
